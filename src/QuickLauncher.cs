@@ -101,6 +101,10 @@ namespace eLockStandA
 				{
 					return;
 				}
+				finally
+				{
+					rk.Close();
+				}
 				// Start ETF Launcher
 				Process sp = new Process();
 				sp.StartInfo.WorkingDirectory = strETFfolder;
