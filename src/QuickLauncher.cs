@@ -77,8 +77,7 @@ namespace eLockStandA
     // Launch/Focus e-Lock
 		void LaunchControl()
 		{
-			IntPtr hWnd = IntPtr.Zero;
-			hWnd = (IntPtr)WIN32.FindWindow(null, strETFCaption);
+			IntPtr hWnd = (IntPtr)WIN32.FindWindow(null, strETFCaption);
 			if(hWnd==IntPtr.Zero) // Not find
 			{
 				// Find ETF path from registry
